@@ -420,8 +420,8 @@ namespace Core.RallaNex.Client.UIJ
 			DataRowCollection rows=this.dataSet1.Tables[0].Rows;
 			for(int i=0;i<rows.Count;i++)
 			{
-				this.ultraGrid2.Rows[i].Cells[0].Value=true;
-				this.ultraGrid2.Rows[i].Cells[0].Column.CellActivation = Activation.Disabled;
+				this.ultraGrid1.Rows[i].Cells[0].Value=true;
+				this.ultraGrid1.Rows[i].Cells[0].Column.CellActivation = Activation.Disabled;
 			}
 			// Passing "T" refreshes the train instruction list after the plan grid reloads.
 			this.queryDlivDirCoil(as_demSpecDesc);	
