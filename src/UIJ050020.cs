@@ -587,8 +587,6 @@ namespace Core.RallaNex.Client.UIJ
 							ep.PageSetup.IsCustom=true;
 							ep.Orientation = 1;
 							ep.printExcel ();
-							// The plan list is re-queried after each printed sheet.
-							DoQuery();
 						}
 						catch(Exception)
 						{
@@ -599,6 +597,8 @@ namespace Core.RallaNex.Client.UIJ
 						}
 					}
 				}
+				// The plan list is re-queried once, after every ticked row is printed.
+				DoQuery();
 			}
 			catch(Exception)
 			{
