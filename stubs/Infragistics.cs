@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinEditors
 	public class UltraComboEditor : ComboBox
 	{
 		public UltraComboEditor() { DropDownStyle = ComboBoxStyle.DropDownList; }
-		public new Infragistics.Win.ValueListItem SelectedItem { get { return (Infragistics.Win.ValueListItem)base.SelectedItem; } }
+		public new ValueListItem SelectedItem { get { return (ValueListItem)base.SelectedItem; } }
 	}
 
 	public class UltraDateTimeEditor : DateTimePicker

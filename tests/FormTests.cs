@@ -86,7 +86,7 @@ public class FormTests : IDisposable
 
 	private static string Status(string dlivDirNo)
 	{
-		return UIJ.Store.Plans.Select("DLIV_DIRNO = '" + dlivDirNo + "'")[0]["STATUS"].ToString();
+		return ((DataRow)UIJ.Store.Find(UIJ.Store.Plans, "DLIV_DIRNO", dlivDirNo)[0])["STATUS"].ToString();
 	}
 
 	// Queries the train tab, ticks the plan rows and saves them.
