@@ -63,10 +63,8 @@ namespace Core.RallaNex.Client.UIJ
 
                             if (param.ReturnObject != null)
                             {
-                                // Here the reply is read as a list whose first entry is a
-                                // hashtable holding RET_CODE.
-                                rtnObject = (ArrayList)param.ReturnObject;
-                                Hashtable data = (Hashtable)rtnObject[0];
+                                // The reply is a hashtable, as GetCarNo reads it, whose RET_CODE holds the code.
+                                Hashtable data = (Hashtable)param.ReturnObject;
 
                                 // No further ticked rows are queried once one returns "0".
                                 if (data["RET_CODE"].ToString() == "0")

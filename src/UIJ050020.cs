@@ -525,9 +525,9 @@ namespace Core.RallaNex.Client.UIJ
 				}
 				foreach(UltraGridRow row in uG.Rows)
 				{
-					// Convert.ToBoolean needs "True" or "False" text; anything else throws and is
-					// caught by the outer handler, which shows nothing.
-					if(Convert.ToBoolean(row.Cells["CHK"].Text))
+					// As elsewhere, a row counts as ticked only when its CHK text reads TRUE in any
+					// case; a blank cell is unticked.
+					if("TRUE".Equals(row.Cells["CHK"].Text.ToUpperInvariant()))
 					{
 						try
 						{
