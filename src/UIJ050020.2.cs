@@ -23,8 +23,6 @@ namespace Core.RallaNex.Client.UIJ
         {
             RowsCollection rows = null;
 
-            ArrayList rtnObject = new ArrayList();
-
             string DLIV_DIRNO = null;
             string ORD_NO = null;
             string ORD_SEQ = null;
@@ -63,7 +61,8 @@ namespace Core.RallaNex.Client.UIJ
 
                             if (param.ReturnObject != null)
                             {
-                                // The reply is a hashtable, as GetCarNo reads it, whose RET_CODE holds the code.
+                                // The reply is a hashtable, as GetCarNo reads it, whose RET_CODE
+                                // holds the code.
                                 Hashtable data = (Hashtable)param.ReturnObject;
 
                                 // No further ticked rows are queried once one returns "0".
