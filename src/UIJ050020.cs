@@ -536,25 +536,24 @@ namespace Core.RallaNex.Client.UIJ
 							// coil count, then total weight divided by 1000.
 							values.Add(row.Cells["TRANS_CAR_NO"].Value.ToString());
 							//盘数
-							string transCarNo=row.Cells["DLIV_DIRNO"].Text.ToString().Trim();
+							string dlivDirNo=row.Cells["DLIV_DIRNO"].Text.ToString().Trim();
 							CoreClientParam  cp = new CoreClientParam();
 							cp.ServerName = "UIJ.UIJ05.UIJ050010";
 							cp.MethodName = "queryTransCoils";
-							cp.ServerParams = new object[1]{transCarNo};
+							cp.ServerParams = new object[1]{dlivDirNo};
 							cp = this.ExecuteQuery(cp,CoreInvokeType.UI);
-							ArrayList transCarNoList=(ArrayList) cp.ReturnObject;
+							ArrayList coilList=(ArrayList) cp.ReturnObject;
 							
-							values.Add(transCarNoList.Count);
+							values.Add(coilList.Count);
 
 							//总重量
 							double sumWeight=0;
-							foreach(object s in transCarNoList)
+							foreach(Hashtable coilHt in coilList)
 							{
-								Hashtable transCarNoHt=(Hashtable) s;
 								// ACT_WGT arrives as a nested Hashtable whose "value" entry holds
 								// the weight text; the coils are summed, e.g. 12000 + 11500 +
 								// 13000 = 36500, which prints as 36.5 after the division by 1000.
-								sumWeight=sumWeight+Convert.ToDouble(((Hashtable)transCarNoHt["ACT_WGT"])["value"].ToString().Trim());
+								sumWeight=sumWeight+Convert.ToDouble(((Hashtable)coilHt["ACT_WGT"])["value"].ToString().Trim());
 							}
 
 							values.Add(sumWeight/1000);
@@ -563,15 +562,15 @@ namespace Core.RallaNex.Client.UIJ
 							// count toward the coil count and total weight.
 							for(int i=0;i<10;i++)
 							{
-								if(i<transCarNoList.Count)
+								if(i<coilList.Count)
 								{
-									Hashtable transCarNoHt=(Hashtable) transCarNoList[i];
-									values.Add(transCarNoHt["OLD_SAMPL_NO"].ToString());
-									values.Add(transCarNoHt["SPEC_STL_GRD"].ToString());
-									values.Add(transCarNoHt["ORD_SIZE"].ToString());
+									Hashtable coilHt=(Hashtable) coilList[i];
+									values.Add(coilHt["OLD_SAMPL_NO"].ToString());
+									values.Add(coilHt["SPEC_STL_GRD"].ToString());
+									values.Add(coilHt["ORD_SIZE"].ToString());
 									
-									values.Add(((Hashtable)transCarNoHt["ACT_WGT"])["value"].ToString().Trim());
-									values.Add(transCarNoHt["CUR_LOAD_LOC"].ToString());
+									values.Add(((Hashtable)coilHt["ACT_WGT"])["value"].ToString().Trim());
+									values.Add(coilHt["CUR_LOAD_LOC"].ToString());
 								}
 								else
 								{
