@@ -405,17 +405,17 @@ namespace Core.RallaNex.Client.UIJ
 			string as_onlyPlateNo=this.textBox1.Text.Trim();
 			string as_shipPlace="DFB";
 			string as_shipDirNo="";
-			string as_unit=this.textBox2.Text.Trim();
-			string as_dlivTp=this.ultraComboEditor1.SelectedIndex<0?"":this.ultraComboEditor1.SelectedItem.DataValue.ToString();
-			string as_demSpecDesc="T";
+			string as_unitText=this.textBox2.Text.Trim();
+			string as_unit=this.ultraComboEditor1.SelectedIndex<0?"":this.ultraComboEditor1.SelectedItem.DataValue.ToString();
+			string as_dlivTp="T";
 			this.dataSet1.Tables[0].Clear();
 			CoreClientParam cp=new CoreClientParam();
 			cp.ServerName="UIJ.UIJ05.UIJ050010";
 			cp.MethodName="queryTransPlanLt";
 			cp.SourceDataTable=this.dataSet1.Tables[0];
-			// Same nine-slot call as DoQuery but with a different layout: the combo value is
-			// sixth, "T" seventh and the textbox unit last.
-			cp.ServerParams=new object[9]{as_queryModeType,as_hcDateF,as_hcDateT,as_onlyPlateNo,as_shipPlace,as_dlivTp,as_demSpecDesc,as_shipDirNo,as_unit};	
+			// Same nine-slot call as DoQuery, but the unit text goes last, where DoQuery sends an
+			// empty as_demSpecDesc.
+			cp.ServerParams=new object[9]{as_queryModeType,as_hcDateF,as_hcDateT,as_onlyPlateNo,as_shipPlace,as_unit,as_dlivTp,as_shipDirNo,as_unitText};	
 			this.ExecuteQueryToDataTable (cp,CoreInvokeType.UI);
 			DataRowCollection rows=this.dataSet1.Tables[0].Rows;
 			for(int i=0;i<rows.Count;i++)
@@ -424,7 +424,7 @@ namespace Core.RallaNex.Client.UIJ
 				this.ultraGrid1.Rows[i].Cells[0].Column.CellActivation = Activation.Disabled;
 			}
 			// Passing "T" refreshes the train instruction list after the plan grid reloads.
-			this.queryDlivDirCoil(as_demSpecDesc);	
+			this.queryDlivDirCoil(as_dlivTp);	
 		}
 
 		private void ultraGrid2_DoubleClickRow(object sender, Infragistics.Win.UltraWinGrid.DoubleClickRowEventArgs e)
@@ -448,16 +448,16 @@ namespace Core.RallaNex.Client.UIJ
 			string as_onlyPlateNo=this.textBox1.Text.Trim();
 			string as_shipPlace="DFB";
 			string as_shipDirNo="";
-			string as_unit="";
-			string as_dlivTp=this.ultraComboEditor1.SelectedIndex<0?"":this.ultraComboEditor1.SelectedItem.DataValue.ToString();
-			string as_demSpecDesc="C";
+			string as_unitText="";
+			string as_unit=this.ultraComboEditor1.SelectedIndex<0?"":this.ultraComboEditor1.SelectedItem.DataValue.ToString();
+			string as_dlivTp="C";
 			
 			this.dataSet2.Tables[0].Clear();
 			CoreClientParam cp=new CoreClientParam();
 			cp.ServerName="UIJ.UIJ05.UIJ050010";
 			cp.MethodName="queryTransPlanLt";
 			cp.SourceDataTable=this.dataSet2.Tables[0];
-			cp.ServerParams=new object[9]{as_queryModeType,as_hcDateF,as_hcDateT,as_onlyPlateNo,as_shipPlace,as_dlivTp,as_demSpecDesc,as_shipDirNo,as_unit};	
+			cp.ServerParams=new object[9]{as_queryModeType,as_hcDateF,as_hcDateT,as_onlyPlateNo,as_shipPlace,as_unit,as_dlivTp,as_shipDirNo,as_unitText};	
 			this.ExecuteQueryToDataTable (cp,CoreInvokeType.UI);
 			DataRowCollection rows=this.dataSet2.Tables[0].Rows;
 			for(int i=0;i<rows.Count;i++)
@@ -466,7 +466,7 @@ namespace Core.RallaNex.Client.UIJ
 				this.ultraGrid4.Rows[i].Cells[0].Column.CellActivation = Activation.Disabled;
 			}
 			// Passing "C" refreshes the truck instruction list after the plan grid reloads.
-			this.queryDlivDirCoil(as_demSpecDesc);	
+			this.queryDlivDirCoil(as_dlivTp);	
 		}
 
 		private void label15_Click(object sender, System.EventArgs e)
