@@ -27,8 +27,6 @@ namespace Core.RallaNex.Client.UIJ
             string ORD_NO = null;
             string ORD_SEQ = null;
 
-            string result = "1";
-
             CoreClientParam param = new CoreClientParam();
             param.ServerName = "UIJ.UIJ03.UIJ030020";
             switch (this.tabControl1.SelectedIndex)
@@ -68,8 +66,7 @@ namespace Core.RallaNex.Client.UIJ
                                 // No further ticked rows are queried once one returns "0".
                                 if (data["RET_CODE"].ToString() == "0")
                                 {
-                                    result = "0";
-                                    return result;
+                                    return "0";
                                 }
                             }
 
@@ -77,10 +74,10 @@ namespace Core.RallaNex.Client.UIJ
                     }
 
 
-                    return result;
+                    return "1";
                 default:
 
-                    return result;
+                    return "1";
             }
 
         }
@@ -91,7 +88,6 @@ namespace Core.RallaNex.Client.UIJ
         private void GetCarNo()
         {
             RowsCollection rows = null;
-            ArrayList rtnObject = new ArrayList();
 
             string DLIV_DIRNO = null;
             string ORD_NO = null;
